@@ -32,6 +32,7 @@ public class ShareAndRateButton : MonoBehaviour {
 		screenTexture.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0);
 		screenTexture.Apply();
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy (screenTexture);
 		// The name is local time to the second. Two shares within the same second write the same
 		// file.
 		string destination = Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
@@ -46,7 +47,7 @@ public class ShareAndRateButton : MonoBehaviour {
 			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse","file://" + destination);
 
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
-			intentObject.Call<AndroidJavaObject>("setType","image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType","image/png");
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 			// The ACTION_SEND intent lets the player choose which app receives the image.

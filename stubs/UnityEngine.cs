@@ -22,6 +22,9 @@ namespace UnityEngine {
 			GameObject.all.Remove (o);
 		}
 
+		public static void Destroy (Object o) {
+		}
+
 		public static void DontDestroyOnLoad (GameObject o) {
 			o.kept = true;
 		}
@@ -116,7 +119,7 @@ namespace UnityEngine {
 	}
 
 	public static class Application {
-		public static string persistentDataPath = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "Program");
+		public static string persistentDataPath = Directory.CreateDirectory (Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "Program")).FullName;
 		public static bool isEditor;
 		internal static string loading;
 
@@ -145,7 +148,6 @@ namespace UnityEngine {
 		static void Set (string key, object value) {
 			Dictionary<string, string> prefs = Load ();
 			prefs[key] = value.ToString ();
-			Directory.CreateDirectory (Application.persistentDataPath);
 			File.WriteAllLines (file, prefs.Select (p => p.Key + "=" + p.Value));
 		}
 
